@@ -1,0 +1,11 @@
+namespace GoogleMobileAds.Api
+{
+
+    /// <summary>
+    /// Kinds of native ad. Only custom templates are defined.
+    /// </summary>
+    public enum NativeAdType
+    {
+        CustomTemplate
+    }
+}
