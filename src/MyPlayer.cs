@@ -1072,7 +1072,7 @@ public class MyPlayer : MonoBehaviour
     {
         // Four potted pucks win the match; the panel text depends on AI mode and whether this is
         // the human side.
-        if (pottedCount == 4)
+        if (pottedCount == 4 && !winpanel.activeSelf)
         {
             if (UI.isWithAI)
             {

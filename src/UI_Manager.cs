@@ -51,7 +51,7 @@ public class UI_Manager : MonoBehaviour {
 
     void Awake()
     {
-     
+        FB.Init(InitCallback, OnHideUnity);
         // A music preference of 0 means music is on, so the background track starts before Start
         // runs.
         if (prefrence_sc.GetMusic() == 0)

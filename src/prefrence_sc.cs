@@ -16,7 +16,7 @@ public class prefrence_sc
 
     public static string getfbtoken()
     {
-        return PlayerPrefs.GetString("fbtoken");
+        return PlayerPrefs.GetString("fbtoken", "0");
     }
 
 
