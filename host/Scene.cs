@@ -1,5 +1,8 @@
 // Scene 0, what the engine would load: built in code, one object per thing that the scripts hold
 // in their fields, with the inspector's values. Art is blank placeholders.
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,6 +11,13 @@ public static class Scene
     static readonly string[] colours = { "Yellow", "Blue", "Red", "Green" };
     // startIndex, endIndex, startHome, endHome of each seat, in player_sc.Players order.
     static readonly int[,] seats = { { 1, 51, 52, 57 }, { 14, 12, 58, 63 }, { 27, 25, 64, 69 }, { 40, 38, 70, 75 } };
+
+    /// <summary>The dice model: the face that shows at each of the turns it comes to rest at.</summary>
+    public static readonly Dictionary<Vector3, int> diceFaces = new Dictionary<Vector3, int>
+    {
+        [new Vector3(180, 0, 0)] = 1, [new Vector3(0, 0, 0)] = 2, [new Vector3(90, 90, 0)] = 3,
+        [new Vector3(90, 0, 0)] = 4, [new Vector3(0, 270, 0)] = 5, [new Vector3(270, 0, 0)] = 6,
+    };
 
     public static void Build()
     {
@@ -24,7 +34,7 @@ public static class Scene
         game.ui_sc = ui;
         game.grid = Make("Grid", gm, Vector3.zero);
         GameObject track = Make("Track", game.grid, Vector3.zero);
-        for (int i = 0; i < 76; i++) Make("Square " + i, track, new Vector3(i, 0, 0));
+        for (int i = 0; i < 76; i++) Make("Square " + i, track, SquarePosition(i));
         game.dice = Make("Dice", gm, Vector3.zero);
         game.dice.tag = "Dice";
         game.dice.AddComponent<Collider>();
@@ -139,6 +149,21 @@ public static class Scene
         ui.bgmusic.clip = new AudioClip { name = "music", length = 120 };
         return ui;
     }
+
+    /// <summary>
+    /// Where square i stands: the loop's 52 squares round a circle, and each home column on the way
+    /// in from its colour's last loop square, so that no step passes over another square.
+    /// </summary>
+    public static Vector3 SquarePosition(int i)
+    {
+        int loopSquare = i < 52 ? i : seats[(i - 52) / 6, 1];
+        float radius = i < 52 ? 10 : 10 - 1.2f * ((i - 52) % 6 + 1);
+        double angle = 2 * Math.PI * loopSquare / 52;
+        return new Vector3(30 + radius * (float)Math.Cos(angle), -20 + radius * (float)Math.Sin(angle), 0);
+    }
+
+    /// <summary>The square that stands at this position, or -1.</summary>
+    public static int SquareAt(Vector3 position) => Enumerable.Range(0, 76).FirstOrDefault(i => SquarePosition(i) == position, -1);
 
     static GameObject Panel(string name, GameObject parent, string art, bool active)
     {

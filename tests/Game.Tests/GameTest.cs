@@ -88,16 +88,13 @@ public abstract class GameTest : IDisposable
         if (!piece.isOpen) piece.player.openPuckCount++;
         piece.isOpen = true;
         piece.previousCount = square;
+        piece.nextcount = square + 1;
         piece.player_start |= square < piece.startIndex;
         piece.isHome = square > 51;
         piece.roundcomplete = piece.isHome;
-        piece.transform.position = new Vector3(square, 0, 0);
+        piece.transform.position = Scene.SquarePosition(square);
     }
 
     /// <summary>The board square a puck stands on, or -1 off the board.</summary>
-    protected static int Square(string name)
-    {
-        Vector3 position = Live(name).transform.position;
-        return position.y == 0 ? (int)Math.Round(position.x) : -1;
-    }
+    protected static int Square(string name) => Scene.SquareAt(Live(name).transform.position);
 }
