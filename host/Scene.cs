@@ -51,7 +51,7 @@ public static class Scene
             game.dicePos[s] = new Vector3(x + 3, -10, 0);
             GameObject avatar = game.playersAvatar[s] = Make("Avatar " + colours[s], gm, new Vector3(x, -10, 0));
             avatar.SetActive(false);
-            GameObject picture = Make(colours[s] + " avatar", avatar, new Vector3(x, -10, 0));
+            GameObject picture = Make(colours[s] + " picture", avatar, new Vector3(x, -10, 0));
             picture.AddComponent<SpriteRenderer>().sprite = Art("avatar");
             picture.GetComponent<SpriteRenderer>().color = Color.gray;
             picture.AddComponent<rotate_sc>().maxScale = 1;

@@ -95,8 +95,8 @@ public class MatchTests : GameTest
         Assert.DoesNotContain(Game.dicePos[1], dicePlaces);
         Assert.NotNull(Live("Red highlight"));
         Assert.Null(Live("Yellow highlight"));
-        Assert.Equal(Color.white, Live("Red avatar").GetComponent<SpriteRenderer>().color);
-        Assert.Equal(Color.gray, Live("Yellow avatar").GetComponent<SpriteRenderer>().color);
+        Assert.Equal(Color.white, Live("Red picture").GetComponent<SpriteRenderer>().color);
+        Assert.Equal(Color.gray, Live("Yellow picture").GetComponent<SpriteRenderer>().color);
         Assert.Equal(Game.dicePos[2], Live("Dice").transform.position);
     }
 
