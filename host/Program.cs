@@ -92,7 +92,8 @@ public static class Program
             }.Where(part => part != null));
             if (what == "") continue;
             if (shown.transform.localScale != Vector3.one) what += ", scale " + shown.transform.localScale;
-            if (Scene.SquareAt(shown.transform.position) >= 0) what += ", on square " + Scene.SquareAt(shown.transform.position);
+            int square = Scene.SquareAt(shown.transform.position);
+            if (square >= 0) what += ", on square " + square;
             if (shown.tag == "Dice") what += ", face " + Scene.diceFaces[shown.transform.eulerAngles] + " up";
             Console.WriteLine(shown.name + " at " + shown.transform.position + ": " + what);
         }
