@@ -177,6 +177,7 @@ public class MyPlayer : MonoBehaviour
             // Every 2D collider overlapping the moving puck's circle bounds is collected, which
             // includes the moving puck itself.
             var cols = Physics2D.OverlapAreaAll(col.bounds.min, col.bounds.max);
+            overlapcount = 0;
             foreach (var cnt in cols)
             {
                 // Squares 1, 9, 14, 22, 27, 35, 40 and 48 are excluded, so no capture happens on
@@ -587,6 +588,7 @@ public class MyPlayer : MonoBehaviour
     public void thinking()
     {
 
+        isAvailable = 0;
         for (int i = 0; i < myPuck1.transform.childCount; i++)
         {
             GameObject currentPuck = myPuck1.transform.GetChild(i).gameObject;
@@ -599,14 +601,34 @@ public class MyPlayer : MonoBehaviour
             {
                 currentPuck.GetComponent<puck>().isAlive = true;
             }
+            if (currentPuck.GetComponent<puck>().isAlive && currentPuck.GetComponent<puck>().isOpen)
+            {
+                // isAvailable counts open pucks that can legally use the value; it starts from 0
+                // at each analysis.
+                isAvailable++;
+            }
 
         }
         if (!isPlayer)
         {
 
 
-            // Computer priority 1: capture, moving an open puck onto a square where an opponent's
-            // puck sits.
+            // No open puck can use the value and none can be opened: the dice are thrown away and
+            // the turn passes.
+            if (isAvailable == 0 && (diceNo[0] != 6 || openPuckCount == totalpuck))
+            {
+                diceNo.Clear();
+                for (int i = 0; i < diceValues.Count; i++)
+                {
+                    Destroy(diceValues[i]);
+                }
+                diceValues.Clear();
+                plyer.playerProgress = player_sc.playerHandle.waiting;
+                return;
+            }
+
+            // Computer priority 1: capture, moving an open puck that the value keeps at or before
+            // endHome onto a square where an opponent's puck sits.
             for (int i = 0; i < myPuck1.transform.childCount; i++)
             {
                 GameObject currentPuck = myPuck1.transform.GetChild(i).gameObject;
@@ -616,7 +638,7 @@ public class MyPlayer : MonoBehaviour
                     {
                         // Visits the three other sides in order after this one, wrapping with % 4.
                         int index = (plyer.passindex + j) % 4;
-                        if (currentPuck.GetComponent<puck>().isOpen && !reachedstop)
+                        if (currentPuck.GetComponent<puck>().isOpen && currentPuck.GetComponent<puck>().isAlive && !reachedstop)
                         {
 
 
@@ -866,16 +888,6 @@ public class MyPlayer : MonoBehaviour
             // until a tap.
             if (!isWaitingTouch)
             {
-                for (int i = 0; i < myPuck1.transform.childCount; i++)
-                {
-                    GameObject currentPuck = myPuck1.transform.GetChild(i).gameObject;
-                    if (currentPuck.GetComponent<puck>().isAlive && currentPuck.GetComponent<puck>().isOpen)
-                    {
-                        // isAvailable counts open pucks that can legally use the value; it is
-                        // reset to 0 elsewhere.
-                        isAvailable++;
-                    }
-                }
                 if (diceNo[0] == 6)
                 {
                     // Six with every puck open and none able to move: forfeit the dice.
@@ -940,6 +952,7 @@ public class MyPlayer : MonoBehaviour
                                 Destroy(diceValues[0]);
                             diceValues.Clear();
                             plyer.playerProgress = player_sc.playerHandle.waiting;
+                            return;
                         }
                         if (isAvailable == 1)
                         {
@@ -979,6 +992,7 @@ public class MyPlayer : MonoBehaviour
                                 Destroy(diceValues[0]);
                             diceValues.Clear();
                             plyer.playerProgress = player_sc.playerHandle.waiting;
+                            return;
                         }
                         if (isAvailable == 1)
                         {

@@ -41,6 +41,65 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void ASixThenAValueThatNoPuckCanUsePassesTheTurnWithNothingThrown()
+    {
+        StartMatch("playWithAI", 2, 0);
+        Place("Yellow1", 48);
+        Roll(0, 6);
+        Roll(0, 4);
+
+        Do("tap Yellow1");
+        RunUntil(() => Game.passindex == 2);
+
+        Assert.Equal(54, Square("Yellow1"));
+        Assert.Empty(Seat(0).diceNo);
+        Assert.DoesNotContain("Exception", Output);
+    }
+
+    [Fact]
+    public void ASecondMoveOfATurnCapturesAfterAFirstOntoTwoOpponents()
+    {
+        StartMatch("playWithAI", 2, 0);
+        Place("Yellow1", 10);
+        Place("Red1", 16);
+        Place("Red2", 16);
+        Place("Red3", 20);
+        Roll(0, 6);
+        Roll(0, 4);
+
+        Do("tap Yellow1");
+        RunUntil(() => Game.playerProgress == Handle.strike);
+
+        Assert.Equal(20, Square("Yellow1"));
+        Assert.Equal(16, Square("Red1"));
+        Assert.False(Puck("Red3").isOpen);
+        Assert.Equal(2, Seat(2).openPuckCount);
+    }
+
+    /// <summary>
+    /// Red, the computer, rolls a 3: a capture past its home square, or no open puck that can use
+    /// the value.
+    /// </summary>
+    [Theory]
+    [InlineData(4, new[] { "Red1", "Red2", "Green1" }, new[] { 68, 10, 71 }, new[] { 68, 13, 71 })]
+    [InlineData(2, new[] { "Red1", "Red2" }, new[] { 67, 68 }, new[] { 67, 68 })]
+    public void TheComputerMovesOnlyAnOpenPuckThatCanUseTheValueOrPasses(int players, string[] names, int[] from, int[] to)
+    {
+        StartMatch("playWithAI", players, 0);
+        Roll(0, 4);
+        if (players == 4) Roll(1, 4);
+        for (int i = 0; i < names.Length; i++) Place(names[i], from[i]);
+
+        Roll(2, 3);
+        RunUntil(() => Game.passindex != 2);
+
+        for (int i = 0; i < names.Length; i++) Assert.Equal(to[i], Square(names[i]));
+        Assert.False(Puck("Red3").isOpen);
+        Assert.Empty(Seat(2).diceNo);
+        Assert.DoesNotContain("Exception", Output);
+    }
+
+    [Fact]
     public void AThirdSixLosesTheTurn()
     {
         StartMatch("playWithAI", 2, 0);
