@@ -783,7 +783,7 @@ public class MyPlayer : MonoBehaviour
                                         follow = true;
                                         break;
                                     }
-                                    else if (earlierPuck.previousCount - currentPuck.previousCount > 0 && earlierPuck.previousCount - currentPuck.previousCount < 6 && currentPuck.previousCount + diceNo[0] <= endHome && earlierPuck.previousCount - currentPuck.previousCount > count)
+                                    else if (currentPuck.isOpen && earlierPuck.previousCount - currentPuck.previousCount > 0 && earlierPuck.previousCount - currentPuck.previousCount < 6 && currentPuck.previousCount + diceNo[0] <= endHome && earlierPuck.previousCount - currentPuck.previousCount > count)
                                     {
                                         Debug.Log("player front" + (earlierPuck.previousCount - currentPuck.previousCount));
                                         selectedPuck = myPuck1.transform.GetChild(i).gameObject;

@@ -77,12 +77,13 @@ public class RuleTests : GameTest
     }
 
     /// <summary>
-    /// Red, the computer, rolls a 3: a capture past its home square, or no open puck that can use
-    /// the value.
+    /// Red, the computer, rolls a 3: a capture past its home square, no open puck that can use the
+    /// value, and a closed puck just behind an opponent.
     /// </summary>
     [Theory]
     [InlineData(4, new[] { "Red1", "Red2", "Green1" }, new[] { 68, 10, 71 }, new[] { 68, 13, 71 })]
     [InlineData(2, new[] { "Red1", "Red2" }, new[] { 67, 68 }, new[] { 67, 68 })]
+    [InlineData(2, new[] { "Red1", "Red2", "Yellow1" }, new[] { 5, 10, 32 }, new[] { 5, 13, 32 })]
     public void TheComputerMovesOnlyAnOpenPuckThatCanUseTheValueOrPasses(int players, string[] names, int[] from, int[] to)
     {
         StartMatch("playWithAI", players, 0);
