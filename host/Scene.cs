@@ -152,12 +152,13 @@ public static class Scene
 
     /// <summary>
     /// Where square i stands: the loop's 52 squares round a circle, and each home column on the way
-    /// in from its colour's last loop square, so that no step passes over another square.
+    /// in from its colour's last loop square, so that no step passes over another square. Squares
+    /// stand far enough apart that a puck set aside on a shared safe square touches no other.
     /// </summary>
     public static Vector3 SquarePosition(int i)
     {
         int loopSquare = i < 52 ? i : seats[(i - 52) / 6, 1];
-        float radius = i < 52 ? 10 : 10 - 1.2f * ((i - 52) % 6 + 1);
+        float radius = i < 52 ? 20 : 20 - 2.4f * ((i - 52) % 6 + 1);
         double angle = 2 * Math.PI * loopSquare / 52;
         return new Vector3(30 + radius * (float)Math.Cos(angle), -20 + radius * (float)Math.Sin(angle), 0);
     }

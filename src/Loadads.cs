@@ -16,6 +16,8 @@ public class Loadads : MonoBehaviour {
 
     public static InterstitialAd interstitial;
 
+    BannerView banner;
+
     // Use this for initialization
     void Start () {
         RequestBanner();
@@ -28,9 +30,14 @@ public class Loadads : MonoBehaviour {
 	void Update () {
 		
 	}
+
+    // The banner of this scene goes with it, so a reload doesn't stack a second one on screen.
+    void OnDestroy () {
+        banner.Destroy();
+    }
 void RequestBanner(){
     string unit = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
-    BannerView banner = new BannerView(unit, AdSize.Banner, AdPosition.Bottom);
+    banner = new BannerView(unit, AdSize.Banner, AdPosition.Bottom);
     AdRequest request = new AdRequest.Builder().Build();
     banner.LoadAd(request);}
  public static void RequestInterstitial()

@@ -213,7 +213,7 @@ public class MyPlayer : MonoBehaviour
                     isIN = true;
                     overlapcount = 0;
                 }
-                else if (cnt.gameObject.tag != tag && puck.previousCount == 1 && puck.previousCount == 48 && puck.previousCount == 9 && puck.previousCount == 14 && puck.previousCount == 22 && puck.previousCount == 27 && puck.previousCount == 35 && puck.previousCount == 40 && !cnt.gameObject.GetComponent<puck>().isReset)
+                else if (cnt.gameObject.tag != tag && (puck.previousCount == 1 || puck.previousCount == 48 || puck.previousCount == 9 || puck.previousCount == 14 || puck.previousCount == 22 || puck.previousCount == 27 || puck.previousCount == 35 || puck.previousCount == 40) && !cnt.gameObject.GetComponent<puck>().isReset)
                 {
                     puck.transform.position = new Vector3(puck.transform.position.x - 0.5f, puck.transform.position.y, puck.transform.position.z);
                 }
@@ -763,8 +763,8 @@ public class MyPlayer : MonoBehaviour
                     }
                     else
                     {
-                        // Otherwise look for a puck near an opponent; the first condition needs
-                        // previousCount equal to several different squares at once.
+                        // Otherwise look for a puck near an opponent: first one that the value can
+                        // move, off the safe squares and up to six squares ahead of an opponent.
                         for (int i = 0; i < myPuck1.transform.childCount; i++)
                         {
                             puck currentPuck = myPuck1.transform.GetChild(i).gameObject.GetComponent<puck>();
@@ -776,7 +776,7 @@ public class MyPlayer : MonoBehaviour
                                 {
                                     puck earlierPuck;
                                     earlierPuck = plyer.Players[index].myPuck1.transform.GetChild(k).gameObject.GetComponent<puck>();
-                                    if (currentPuck.previousCount - earlierPuck.previousCount > 0 && currentPuck.previousCount - earlierPuck.previousCount <= 6 && currentPuck.previousCount == 1 && currentPuck.previousCount == 48 && currentPuck.previousCount == 9 && currentPuck.previousCount == 14 && currentPuck.previousCount == 22 && currentPuck.previousCount == 27 && currentPuck.previousCount == 35 && currentPuck.previousCount == 40)
+                                    if (currentPuck.previousCount + diceNo[0] <= endHome && currentPuck.previousCount - earlierPuck.previousCount > 0 && currentPuck.previousCount - earlierPuck.previousCount <= 6 && currentPuck.previousCount != 1 && currentPuck.previousCount != 48 && currentPuck.previousCount != 9 && currentPuck.previousCount != 14 && currentPuck.previousCount != 22 && currentPuck.previousCount != 27 && currentPuck.previousCount != 35 && currentPuck.previousCount != 40)
                                     {
                                         Debug.Log(" ai front " + (currentPuck.previousCount - earlierPuck.previousCount));
                                         selectedPuck = myPuck1.transform.GetChild(i).gameObject;

@@ -568,7 +568,8 @@ public class UI_Manager : MonoBehaviour {
                 }
             }
         }
-        currentState = playScreen;
+        if (GM.activeSelf)
+            currentState = playScreen;
     }
 
     public void OnBackClick()
@@ -609,6 +610,14 @@ public class UI_Manager : MonoBehaviour {
             p2btn.transform.position = p2btn.GetComponent<lerping_sc>().InitialPosition;
             p3btn.transform.position = p3btn.GetComponent<lerping_sc>().InitialPosition;
             p4btn.transform.position = p4btn.GetComponent<lerping_sc>().InitialPosition;
+            // Colours already picked are given back and their seats emptied.
+            for (int i = 0; i < colors.Length; i++)
+            {
+                colors[i].SetActive(true);
+                GM.GetComponent<player_sc>().Players[i].isPlayable = false;
+                GM.GetComponent<player_sc>().Players[i].gameObject.SetActive(false);
+                GM.GetComponent<player_sc>().playersAvatar[i].SetActive(false);
+            }
             currentState = playerChoose; 
             playerChoose.SetActive(true);
             colorChoose.SetActive(false);

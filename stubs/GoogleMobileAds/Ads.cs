@@ -35,6 +35,8 @@ namespace GoogleMobileAds.Api
         }
 
         public void LoadAd(AdRequest request) => Console.WriteLine("[ad] banner " + unit + " at the " + position.ToString().ToLower());
+
+        public void Destroy() => Console.WriteLine("[ad] banner " + unit + " removed");
     }
 
     public class InterstitialAd

@@ -89,7 +89,11 @@ namespace UnityEngine
         internal void MarkDestroyed()
         {
             destroyed = true;
-            foreach (Component component in components) component.destroyed = true;
+            foreach (Component component in components)
+            {
+                if (!component.destroyed && component is MonoBehaviour behaviour && behaviour.awoken) PlayerLoop.Send(behaviour, "OnDestroy");
+                component.destroyed = true;
+            }
             foreach (Transform child in transform.children) child.gameObject.MarkDestroyed();
         }
     }

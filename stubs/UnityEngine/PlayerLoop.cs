@@ -105,7 +105,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours() =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        static void Send(MonoBehaviour behaviour, string message)
+        internal static void Send(MonoBehaviour behaviour, string message)
         {
             (Type, string) key = (behaviour.GetType(), message);
             if (!messages.TryGetValue(key, out MethodInfo method))

@@ -23,10 +23,11 @@ public class RuleTests : GameTest
         Assert.Equal(0, Seat(2).openPuckCount);
     }
 
+    /// <summary>On a safe square the puck that comes is set 0.5 to the left of the one there.</summary>
     [Theory]
-    [InlineData(6, new[] { "Red1" }, 9)]
-    [InlineData(10, new[] { "Red1", "Red2" }, 13)]
-    public void NoCaptureOnASafeSquareOrOnTwoOpponents(int from, string[] opponents, int to)
+    [InlineData(6, new[] { "Red1" }, 9, 0.5f)]
+    [InlineData(10, new[] { "Red1", "Red2" }, 13, 0)]
+    public void NoCaptureOnASafeSquareOrOnTwoOpponents(int from, string[] opponents, int to, float aside)
     {
         StartMatch("playWithAI", 2, 0);
         Place("Yellow1", from);
@@ -35,16 +36,18 @@ public class RuleTests : GameTest
         Roll(0, to - from);
         RunUntil(() => Game.playerProgress == Handle.waiting);
 
-        Assert.Equal(to, Square("Yellow1"));
+        Assert.Equal(Scene.SquarePosition(to) - new Vector3(aside, 0, 0), Live("Yellow1").transform.position);
         foreach (string opponent in opponents) Assert.Equal(to, Square(opponent));
         Assert.Equal(opponents.Length, Seat(2).openPuckCount);
     }
 
-    [Fact]
-    public void ASixThenAValueThatNoPuckCanUsePassesTheTurnWithNothingThrown()
+    [Theory]
+    [InlineData(new[] { 48 })]
+    [InlineData(new[] { 48, 55 })]
+    public void ASixThenAValueThatNoPuckCanUsePassesTheTurnWithNothingThrown(int[] squares)
     {
         StartMatch("playWithAI", 2, 0);
-        Place("Yellow1", 48);
+        for (int i = 0; i < squares.Length; i++) Place("Yellow" + (i + 1), squares[i]);
         Roll(0, 6);
         Roll(0, 4);
 
@@ -83,7 +86,7 @@ public class RuleTests : GameTest
     [Theory]
     [InlineData(4, new[] { "Red1", "Red2", "Green1" }, new[] { 68, 10, 71 }, new[] { 68, 13, 71 })]
     [InlineData(2, new[] { "Red1", "Red2" }, new[] { 67, 68 }, new[] { 67, 68 })]
-    [InlineData(2, new[] { "Red1", "Red2", "Yellow1" }, new[] { 5, 10, 32 }, new[] { 5, 13, 32 })]
+    [InlineData(2, new[] { "Red1", "Red2", "Yellow1" }, new[] { 9, 10, 32 }, new[] { 9, 13, 32 })]
     public void TheComputerMovesOnlyAnOpenPuckThatCanUseTheValueOrPasses(int players, string[] names, int[] from, int[] to)
     {
         StartMatch("playWithAI", players, 0);
