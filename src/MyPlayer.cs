@@ -764,7 +764,7 @@ public class MyPlayer : MonoBehaviour
                     else
                     {
                         // Otherwise look for a puck near an opponent: first one that the value can
-                        // move, off the safe squares and up to six squares ahead of an opponent.
+                        // move, off the safe squares and up to six squares ahead of an open one.
                         for (int i = 0; i < myPuck1.transform.childCount; i++)
                         {
                             puck currentPuck = myPuck1.transform.GetChild(i).gameObject.GetComponent<puck>();
@@ -776,7 +776,7 @@ public class MyPlayer : MonoBehaviour
                                 {
                                     puck earlierPuck;
                                     earlierPuck = plyer.Players[index].myPuck1.transform.GetChild(k).gameObject.GetComponent<puck>();
-                                    if (currentPuck.previousCount + diceNo[0] <= endHome && currentPuck.previousCount - earlierPuck.previousCount > 0 && currentPuck.previousCount - earlierPuck.previousCount <= 6 && currentPuck.previousCount != 1 && currentPuck.previousCount != 48 && currentPuck.previousCount != 9 && currentPuck.previousCount != 14 && currentPuck.previousCount != 22 && currentPuck.previousCount != 27 && currentPuck.previousCount != 35 && currentPuck.previousCount != 40)
+                                    if (earlierPuck.isOpen && currentPuck.previousCount + diceNo[0] <= endHome && currentPuck.previousCount - earlierPuck.previousCount > 0 && currentPuck.previousCount - earlierPuck.previousCount <= 6 && currentPuck.previousCount != 1 && currentPuck.previousCount != 48 && currentPuck.previousCount != 9 && currentPuck.previousCount != 14 && currentPuck.previousCount != 22 && currentPuck.previousCount != 27 && currentPuck.previousCount != 35 && currentPuck.previousCount != 40)
                                     {
                                         Debug.Log(" ai front " + (currentPuck.previousCount - earlierPuck.previousCount));
                                         selectedPuck = myPuck1.transform.GetChild(i).gameObject;
