@@ -88,10 +88,13 @@ namespace UnityEngine
 
         internal void MarkDestroyed()
         {
+            // A scene load marks every object and each marks its children, so one is reached more
+            // than once; it goes only once.
+            if (destroyed) return;
             destroyed = true;
             foreach (Component component in components)
             {
-                if (!component.destroyed && component is MonoBehaviour behaviour && behaviour.awoken) PlayerLoop.Send(behaviour, "OnDestroy");
+                if (component is MonoBehaviour behaviour && behaviour.awoken) PlayerLoop.Send(behaviour, "OnDestroy");
                 component.destroyed = true;
             }
             foreach (Transform child in transform.children) child.gameObject.MarkDestroyed();
