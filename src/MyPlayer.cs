@@ -41,7 +41,7 @@ public class MyPlayer : MonoBehaviour
     public UI_Manager UI;
     public bool isIN;
     public bool isTraveling;
-    puck onj;
+    puck capturedPuck;
     public int overlapcount;
     bool isWaitingTouch;
     public bool follow;
@@ -178,11 +178,11 @@ public class MyPlayer : MonoBehaviour
             // includes the moving puck itself.
             var cols = Physics2D.OverlapAreaAll(col.bounds.min, col.bounds.max);
             overlapcount = 0;
-            foreach (var cnt in cols)
+            foreach (var other in cols)
             {
                 // Squares 1, 9, 14, 22, 27, 35, 40 and 48 are excluded, so no capture happens on
                 // them; pucks of the same tag and pucks already being reset are ignored.
-                if (cnt.gameObject.tag != tag && puck.previousCount != 1 && puck.previousCount != 48 && puck.previousCount != 9 && puck.previousCount != 14 && puck.previousCount != 22 && puck.previousCount != 27 && puck.previousCount != 35 && puck.previousCount != 40 && !cnt.gameObject.GetComponent<puck>().isReset)
+                if (other.gameObject.tag != tag && puck.previousCount != 1 && puck.previousCount != 48 && puck.previousCount != 9 && puck.previousCount != 14 && puck.previousCount != 22 && puck.previousCount != 27 && puck.previousCount != 35 && puck.previousCount != 40 && !other.gameObject.GetComponent<puck>().isReset)
                 {
                     // First pass only counts candidate opponents; a capture below needs exactly
                     // one, so two or more opponents stacked on one square are left alone.
@@ -191,20 +191,20 @@ public class MyPlayer : MonoBehaviour
             }
 
 
-            foreach (var cnt in cols)
+            foreach (var other in cols)
             {
                 // Second pass performs the capture only when the first pass found a single
                 // opponent.
-                if (cnt.gameObject.tag != tag && puck.previousCount != 1 && puck.previousCount != 48 && puck.previousCount != 9 && puck.previousCount != 14 && puck.previousCount != 22 && puck.previousCount != 27 && puck.previousCount != 35 && puck.previousCount != 40 && !cnt.gameObject.GetComponent<puck>().isReset && overlapcount == 1)
+                if (other.gameObject.tag != tag && puck.previousCount != 1 && puck.previousCount != 48 && puck.previousCount != 9 && puck.previousCount != 14 && puck.previousCount != 22 && puck.previousCount != 27 && puck.previousCount != 35 && puck.previousCount != 40 && !other.gameObject.GetComponent<puck>().isReset && overlapcount == 1)
                 {
-                    cnt.gameObject.GetComponent<puck>().isReset = true;
-                    onj = cnt.gameObject.GetComponent<puck>();
-                    cnt.gameObject.GetComponent<puck>().reset();
+                    other.gameObject.GetComponent<puck>().isReset = true;
+                    capturedPuck = other.gameObject.GetComponent<puck>();
+                    other.gameObject.GetComponent<puck>().reset();
                     // Steps the captured puck's nextcount back by one after its reset.
-                    cnt.gameObject.GetComponent<puck>().nextcount--;
+                    other.gameObject.GetComponent<puck>().nextcount--;
                     // If the overlap list matched the mover itself, drop the selection so later
                     // steps don't act on a reset puck.
-                    if (cnt.gameObject.Equals(selectedPuck))
+                    if (other.gameObject.Equals(selectedPuck))
                     {
                         selectedPuck = null;
                     }
@@ -213,7 +213,7 @@ public class MyPlayer : MonoBehaviour
                     isIN = true;
                     overlapcount = 0;
                 }
-                else if (cnt.gameObject.tag != tag && (puck.previousCount == 1 || puck.previousCount == 48 || puck.previousCount == 9 || puck.previousCount == 14 || puck.previousCount == 22 || puck.previousCount == 27 || puck.previousCount == 35 || puck.previousCount == 40) && !cnt.gameObject.GetComponent<puck>().isReset)
+                else if (other.gameObject.tag != tag && (puck.previousCount == 1 || puck.previousCount == 48 || puck.previousCount == 9 || puck.previousCount == 14 || puck.previousCount == 22 || puck.previousCount == 27 || puck.previousCount == 35 || puck.previousCount == 40) && !other.gameObject.GetComponent<puck>().isReset)
                 {
                     puck.transform.position = new Vector3(puck.transform.position.x - 0.5f, puck.transform.position.y, puck.transform.position.z);
                 }
@@ -221,9 +221,9 @@ public class MyPlayer : MonoBehaviour
         }
         // While the captured puck is still travelling back, its isReset stays true and this step
         // returns early, so the turn waits for the reset to finish.
-        if (onj != null)
+        if (capturedPuck != null)
         {
-            if (onj.isReset) return;
+            if (capturedPuck.isReset) return;
         }
 
 
@@ -330,7 +330,7 @@ public class MyPlayer : MonoBehaviour
         // match.
         if (countNo > randomNO && openPuckCount == 0 && randomNO != 0)
         {
-            rndNo = (int)6;
+            rndNo = 6;
             randomNO = 0;
         }
         else if (openPuckCount == 0) countNo++;
@@ -422,7 +422,6 @@ public class MyPlayer : MonoBehaviour
             openPuckCount++;
 
 
-            puck.previousCount = puck.previousCount;
             puck.isOpen = true;
             diceNo.RemoveAt(0);
             Destroy(diceValues[0]);
@@ -496,11 +495,11 @@ public class MyPlayer : MonoBehaviour
         rotate = false;
         dice.transform.eulerAngles = diceangle;
         yield return new WaitForSeconds(0.7f);
-        GameObject myObj = Instantiate(prefab, new Vector3(prefab.transform.position.x + diceNo.Count * 2.5f, prefab.transform.position.y, prefab.transform.position.z), Quaternion.identity);
-        myObj.SetActive(true);
-        myObj.GetComponent<SpriteRenderer>().sprite = cubeValue[count - 1];
-        diceValues.Add(myObj);
-        myObj.GetComponent<dice>().maxScale = 3f;
+        GameObject diceIcon = Instantiate(prefab, new Vector3(prefab.transform.position.x + diceNo.Count * 2.5f, prefab.transform.position.y, prefab.transform.position.z), Quaternion.identity);
+        diceIcon.SetActive(true);
+        diceIcon.GetComponent<SpriteRenderer>().sprite = cubeValue[count - 1];
+        diceValues.Add(diceIcon);
+        diceIcon.GetComponent<dice>().maxScale = 3f;
         diceNo.Add(count);
         firstObj = null;
         // A six earns another roll, but a third queued value ending in six forfeits the whole
@@ -1034,7 +1033,7 @@ public class MyPlayer : MonoBehaviour
             if (Input.GetMouseButtonDown(0) && isPlayer && isWaitingTouch)
             {
                 Vector2 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                RaycastHit2D hit = Physics2D.Raycast(new Vector2(pos.x, pos.y), Vector2.zero, 0f);
+                RaycastHit2D hit = Physics2D.Raycast(pos, Vector2.zero, 0f);
 
                 if (hit)
                 {
