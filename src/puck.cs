@@ -28,9 +28,9 @@ public class puck : MonoBehaviour {
     public bool isReset;
     public bool isAlive = true;
     public MyPlayer player;
-    bool tempIshome;
-    bool tempisPlayerSTart;
-    bool tempRoundcomplete;
+    bool initialIsHome;
+    bool initialPlayerStart;
+    bool initialRoundcomplete;
     public float maxScale = 1;
     public bool isIn;
     public Vector3 winPos;
@@ -49,9 +49,9 @@ public class puck : MonoBehaviour {
         nextcount = previousCount;
         previousPos = transform.position;
         // The starting flags are copied here so that reset() can restore them after a capture.
-        tempIshome = isHome;
-        tempisPlayerSTart = player_start;
-        tempRoundcomplete = roundcomplete;
+        initialIsHome = isHome;
+        initialPlayerStart = player_start;
+        initialRoundcomplete = roundcomplete;
 
 	}
     bool movetrue = true;
@@ -69,9 +69,9 @@ public class puck : MonoBehaviour {
         player.openPuckCount--;
         previousCount = startIndex;
         remainingNo = 0;
-        isHome = tempIshome;
-        player_start = tempisPlayerSTart;
-        roundcomplete = tempRoundcomplete;
+        isHome = initialIsHome;
+        player_start = initialPlayerStart;
+        roundcomplete = initialRoundcomplete;
         movetrue = true;
     }
 
@@ -158,10 +158,10 @@ public class puck : MonoBehaviour {
             angle += 5;
             if (angle > 180)
                 angle = angle % 180;
-            float speed = Mathf.Sin(angle * Mathf.Deg2Rad) * 0.4f;
+            float change = Mathf.Sin(angle * Mathf.Deg2Rad) * 0.4f;
                     // z = -0.2 draws the pulsing piece in front of pieces at z = 0.
                     transform.position = new Vector3(transform.position.x, transform.position.y, -0.2f);
-                    transform.localScale = new Vector3((speed + 0.8f)*maxScale, (speed + 0.8f) * maxScale, (speed + 0.8f) * maxScale);
+                    transform.localScale = new Vector3((change + 0.8f)*maxScale, (change + 0.8f) * maxScale, (change + 0.8f) * maxScale);
                     return;
                 }
             }
