@@ -369,7 +369,7 @@ public class UI_Manager : MonoBehaviour {
         p3btn.SetActive(true);
     }
 
-    public void onPlayerNo(int index)
+    public void onPlayerNo(int playerCount)
     {
         if (prefrence_sc.Getsound() == 0)
         {
@@ -377,9 +377,8 @@ public class UI_Manager : MonoBehaviour {
         }
         musicbtn.SetActive(false);
         soundbtn.SetActive(false);
-        // index is the player count, 2, 3 or 4. Resetting count makes colour picks start again at
-        // player 1.
-        MaxPlayer = index;
+        // playerCount is 2, 3 or 4. Resetting count makes colour picks start again at player 1.
+        MaxPlayer = playerCount;
         count = 0;
         playerChoose.SetActive(false);
         colorChoose.SetActive(true);
@@ -420,12 +419,12 @@ public class UI_Manager : MonoBehaviour {
                     GM.GetComponent<player_sc>().Players[index].name.text = "User";
                 }
                 // The two players sit opposite each other, e.g. index 3 gives (3+2)%4 = 1.
-                int index2 = (index + 2) % 4;
-                GM.GetComponent<player_sc>().Players[index2].isPlayer = false;
-                GM.GetComponent<player_sc>().Players[index2].isPlayable = true;
-                GM.GetComponent<player_sc>().Players[index2].gameObject.SetActive(true);
-                GM.GetComponent<player_sc>().playersAvatar[index2].SetActive(true);
-                GM.GetComponent<player_sc>().Players[index2].name.text = "Computer";
+                int opposite = (index + 2) % 4;
+                GM.GetComponent<player_sc>().Players[opposite].isPlayer = false;
+                GM.GetComponent<player_sc>().Players[opposite].isPlayable = true;
+                GM.GetComponent<player_sc>().Players[opposite].gameObject.SetActive(true);
+                GM.GetComponent<player_sc>().playersAvatar[opposite].SetActive(true);
+                GM.GetComponent<player_sc>().Players[opposite].name.text = "Computer";
                 // The human player always moves first in AI matches.
                 GM.GetComponent<player_sc>().startingPlayer = index;
                 GM.SetActive(true);
@@ -451,18 +450,18 @@ public class UI_Manager : MonoBehaviour {
                 }
                 // With three players the computers take the next two seats, e.g. index 2 gives 3
                 // and 0. Seat index+3 stays inactive.
-                int index3 = (index + 1) % 4;
-                GM.GetComponent<player_sc>().Players[index3].isPlayer = false;
-                GM.GetComponent<player_sc>().Players[index3].isPlayable = true;
-                GM.GetComponent<player_sc>().Players[index3].gameObject.SetActive(true);
-                GM.GetComponent<player_sc>().playersAvatar[index3].SetActive(true);
-                GM.GetComponent<player_sc>().Players[index3].name.text = "Computer1";
-                int index4 = (index + 2) % 4;
-                GM.GetComponent<player_sc>().Players[index4].isPlayer = false;
-                GM.GetComponent<player_sc>().Players[index4].isPlayable = true;
-                GM.GetComponent<player_sc>().Players[index4].gameObject.SetActive(true);
-                GM.GetComponent<player_sc>().playersAvatar[index4].SetActive(true);
-                GM.GetComponent<player_sc>().Players[index4].name.text = "Computer2";
+                int next = (index + 1) % 4;
+                GM.GetComponent<player_sc>().Players[next].isPlayer = false;
+                GM.GetComponent<player_sc>().Players[next].isPlayable = true;
+                GM.GetComponent<player_sc>().Players[next].gameObject.SetActive(true);
+                GM.GetComponent<player_sc>().playersAvatar[next].SetActive(true);
+                GM.GetComponent<player_sc>().Players[next].name.text = "Computer1";
+                int opposite = (index + 2) % 4;
+                GM.GetComponent<player_sc>().Players[opposite].isPlayer = false;
+                GM.GetComponent<player_sc>().Players[opposite].isPlayable = true;
+                GM.GetComponent<player_sc>().Players[opposite].gameObject.SetActive(true);
+                GM.GetComponent<player_sc>().playersAvatar[opposite].SetActive(true);
+                GM.GetComponent<player_sc>().Players[opposite].name.text = "Computer2";
                 GM.GetComponent<player_sc>().startingPlayer = index;
                 GM.SetActive(true);
                 Time.timeScale = 1;
@@ -486,25 +485,25 @@ public class UI_Manager : MonoBehaviour {
                 {
                     GM.GetComponent<player_sc>().Players[index].name.text = "User";
                 }
-                int index5 = (index + 1) % 4;
-                GM.GetComponent<player_sc>().Players[index5].isPlayer = false;
-                GM.GetComponent<player_sc>().Players[index5].isPlayable = true;
-                GM.GetComponent<player_sc>().Players[index5].gameObject.SetActive(true);
-                GM.GetComponent<player_sc>().playersAvatar[index5].SetActive(true);
-                GM.GetComponent<player_sc>().Players[index5].name.text = "Computer1";
-                int index6 = (index + 2) % 4;
-                GM.GetComponent<player_sc>().Players[index6].isPlayer = false;
-                GM.GetComponent<player_sc>().Players[index6].isPlayable = true;
-                GM.GetComponent<player_sc>().Players[index6].gameObject.SetActive(true);
-                GM.GetComponent<player_sc>().playersAvatar[index6].SetActive(true);
-                GM.GetComponent<player_sc>().Players[index6].name.text = "Computer2";
+                int next = (index + 1) % 4;
+                GM.GetComponent<player_sc>().Players[next].isPlayer = false;
+                GM.GetComponent<player_sc>().Players[next].isPlayable = true;
+                GM.GetComponent<player_sc>().Players[next].gameObject.SetActive(true);
+                GM.GetComponent<player_sc>().playersAvatar[next].SetActive(true);
+                GM.GetComponent<player_sc>().Players[next].name.text = "Computer1";
+                int opposite = (index + 2) % 4;
+                GM.GetComponent<player_sc>().Players[opposite].isPlayer = false;
+                GM.GetComponent<player_sc>().Players[opposite].isPlayable = true;
+                GM.GetComponent<player_sc>().Players[opposite].gameObject.SetActive(true);
+                GM.GetComponent<player_sc>().playersAvatar[opposite].SetActive(true);
+                GM.GetComponent<player_sc>().Players[opposite].name.text = "Computer2";
                 // e.g. index 1 gives computer seats 2, 3 and 0.
-                int index7 = (index + 3) % 4;
-                GM.GetComponent<player_sc>().Players[index7].isPlayer = false;
-                GM.GetComponent<player_sc>().Players[index7].isPlayable = true;
-                GM.GetComponent<player_sc>().Players[index7].gameObject.SetActive(true);
-                GM.GetComponent<player_sc>().playersAvatar[index7].SetActive(true);
-                GM.GetComponent<player_sc>().Players[index7].name.text = "Computer3";
+                int previous = (index + 3) % 4;
+                GM.GetComponent<player_sc>().Players[previous].isPlayer = false;
+                GM.GetComponent<player_sc>().Players[previous].isPlayable = true;
+                GM.GetComponent<player_sc>().Players[previous].gameObject.SetActive(true);
+                GM.GetComponent<player_sc>().playersAvatar[previous].SetActive(true);
+                GM.GetComponent<player_sc>().Players[previous].name.text = "Computer3";
                 GM.GetComponent<player_sc>().startingPlayer = index;
                 GM.SetActive(true);
                 Time.timeScale = 1;
@@ -523,13 +522,12 @@ public class UI_Manager : MonoBehaviour {
                 GM.GetComponent<player_sc>().Players[index].gameObject.SetActive(true);
                 GM.GetComponent<player_sc>().playersAvatar[index].SetActive(true);
                 GM.GetComponent<player_sc>().Players[index].name.text = "Player 1";
-                int index8 = (index + 2) % 4;
-                GM.GetComponent<player_sc>().Players[index8].isPlayer = true;
-                GM.GetComponent<player_sc>().Players[index8].isPlayable = true;
-                GM.GetComponent<player_sc>().Players[index8].gameObject.SetActive(true);
-                GM.GetComponent<player_sc>().playersAvatar[index8].SetActive(true);
-                GM.GetComponent<player_sc>().Players[index8].name.text = "Player 2";
-                GM.GetComponent<player_sc>().startingPlayer = index;
+                int opposite = (index + 2) % 4;
+                GM.GetComponent<player_sc>().Players[opposite].isPlayer = true;
+                GM.GetComponent<player_sc>().Players[opposite].isPlayable = true;
+                GM.GetComponent<player_sc>().Players[opposite].gameObject.SetActive(true);
+                GM.GetComponent<player_sc>().playersAvatar[opposite].SetActive(true);
+                GM.GetComponent<player_sc>().Players[opposite].name.text = "Player 2";
                 GM.GetComponent<player_sc>().startingPlayer = index;
                 GM.SetActive(true);
                 Time.timeScale = 1;
